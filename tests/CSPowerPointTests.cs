@@ -65,5 +65,16 @@ namespace CsAutomation.Tests
             ppt.executeCommand(0);
             AssertReleased(SLIDE_SHOW_BEGIN, ppt.m_pptApp.SlideShowWindows[1].HWND);
         }
+
+        [Fact]
+        public void HidePointerSetsTheModeWithTheShowInFront()
+        {
+            SlideShowWindow show = ppt.m_pptApp.Presentations.Open("talk.pptx").SlideShowSettings.Run();
+            ppt.m_work_mode = 2;
+
+            ppt.executeCommand(25);
+            Assert.Equal(0, ppt.m_work_mode);
+            Assert.Equal((System.IntPtr)show.HWND, CSPowerPoint.GetForegroundWindow());
+        }
     }
 }
