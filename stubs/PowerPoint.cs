@@ -1,7 +1,7 @@
 // Stand-in for PowerPoint's object model: neither PowerPoint nor its interop assembly can be had
 // here. It holds only the members that src/CSPowerPoint.cs calls, and the few that a caller playing
 // the user needs (Presentations.Open, Presentation.Close, SlideShowWindow.View.Exit). Each window
-// gets its own nonzero HWND; the events are raised in the order PowerPoint raises them.
+// gets its own nonzero HWND; the events are raised in the order that src/CSPowerPoint.cs counts on.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -50,7 +50,7 @@ namespace Microsoft.Office.Interop.PowerPoint
             {
                 other.Active = MsoTriState.msoFalse;
             }
-            SlideShowWindow Wn = new SlideShowWindow(this, Pres);
+            SlideShowWindow Wn = new SlideShowWindow(Pres);
             SlideShowWindows.m_items.Add(Wn);
             SlideShowBegin?.Invoke(Wn);
             return Wn;
@@ -106,7 +106,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public class Presentation
     {
-        readonly Application m_app;
+        internal readonly Application m_app;
         public string Name;
         public DocumentWindows Windows = new DocumentWindows();
         public SlideShowSettings SlideShowSettings;
@@ -116,7 +116,7 @@ namespace Microsoft.Office.Interop.PowerPoint
             m_app = app;
             Name = name;
             Windows.m_items.Add(new DocumentWindow());
-            SlideShowSettings = new SlideShowSettings(app, this);
+            SlideShowSettings = new SlideShowSettings(this);
         }
 
         public void Close()
@@ -132,18 +132,16 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public class SlideShowSettings
     {
-        readonly Application m_app;
         readonly Presentation m_pres;
 
-        internal SlideShowSettings(Application app, Presentation pres)
+        internal SlideShowSettings(Presentation pres)
         {
-            m_app = app;
             m_pres = pres;
         }
 
         public SlideShowWindow Run()
         {
-            return m_app.Run(m_pres);
+            return m_pres.m_app.Run(m_pres);
         }
     }
 
@@ -154,27 +152,25 @@ namespace Microsoft.Office.Interop.PowerPoint
         public int HWND = Application.NewHwnd();
         public SlideShowView View;
 
-        internal SlideShowWindow(Application app, Presentation pres)
+        internal SlideShowWindow(Presentation pres)
         {
             Presentation = pres;
-            View = new SlideShowView(app, this);
+            View = new SlideShowView(this);
         }
     }
 
     public class SlideShowView
     {
-        readonly Application m_app;
         readonly SlideShowWindow m_window;
 
-        internal SlideShowView(Application app, SlideShowWindow window)
+        internal SlideShowView(SlideShowWindow window)
         {
-            m_app = app;
             m_window = window;
         }
 
         public void Exit()
         {
-            m_app.Exit(m_window);
+            m_window.Presentation.m_app.Exit(m_window);
         }
     }
 }
